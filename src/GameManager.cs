@@ -228,5 +228,6 @@ public class GameManager : MonoBehaviour {
 		}
 
 		public void Rvideo(){
+				AdsManager.Instance.ShowRewardedVideo ();
 		}
 }

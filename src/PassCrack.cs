@@ -206,6 +206,7 @@ public class PassCrack : MonoBehaviour
     public void Home()
     {
         LoadingScreen.SetActive(true);
+        Application.LoadLevel(0);
     }
 
     void QuestButtons(bool what)
@@ -237,7 +238,7 @@ public class PassCrack : MonoBehaviour
         }
         // Button Enabled flags are restored here, so a color can be picked only after this runs,
         // not while the wheel spins.
-        RandomNumber = Random.Range(0, 3);
+        RandomNumber = Random.Range(0, 4);
         if (RandomNumber == 0)
         {
             txtColor.text = "Red";
