@@ -342,10 +342,10 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool mute, isPlaying;
+		public bool mute;
 
+		// There is no sound to play.
 		public void Play () {
-			isPlaying = true;
 		}
 	}
 }
