@@ -43,7 +43,9 @@ public class EnemiesCount : MonoBehaviour {
 
 		void Update(){
 				// Unity treats a destroyed object as null, so losing wom loses the level.
+				// The flag is cleared so the level is lost once, not again every frame.
 				if (women == true && !wom) {
+						women = false;
 						Gamemanagernew.instance.loose ();
 				}
 		}

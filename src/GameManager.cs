@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour {
 								opendoor.SetActive (false);
 						}
 				}
-				if (CF2Input.GetKeyDown (KeyCode.Escape)) {
+				if (CF2Input.GetKeyDown (KeyCode.Escape) && !winPannel.activeInHierarchy && !LoosePannel.activeInHierarchy) {
 						pause ();
 				}
 				if (win == true) {

@@ -70,10 +70,10 @@ public class Gamemanagernew : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (ControlFreak2.CF2Input.GetKeyDown (KeyCode.Escape)) {
+		if (ControlFreak2.CF2Input.GetKeyDown (KeyCode.Escape) && !winp.activeInHierarchy && !loosep.activeInHierarchy) {
 			
 			
-			// Escape toggles between pause and resume.
+			// Escape toggles between pause and resume, but not over the win or lose panel.
 			if (pausep.activeInHierarchy) {
 				ResumeB();
 			}

@@ -29,6 +29,8 @@ public static class UnityHost {
 			Time.deltaTime = Frame * Time.timeScale;
 			Input.down = Input.next;
 			Input.next = new HashSet<KeyCode> ();
+			// A coroutine started in this frame first waits in the next one, as in Unity.
+			MonoBehaviour.Routine[] due = MonoBehaviour.routines.ToArray ();
 			foreach (MonoBehaviour b in Live ()) {
 				if (!b.started) {
 					b.started = true;
@@ -39,7 +41,7 @@ public static class UnityHost {
 				if (b.started && b.enabled && b.gameObject.activeInHierarchy) b.Call ("Update");
 			}
 			// Coroutines stop with their object and wait on scaled time.
-			foreach (MonoBehaviour.Routine r in MonoBehaviour.routines.ToArray ()) {
+			foreach (MonoBehaviour.Routine r in due) {
 				if (!r.owner.gameObject.activeInHierarchy) MonoBehaviour.routines.Remove (r);
 				else if ((r.wait -= Time.deltaTime) <= 0) MonoBehaviour.Step (r);
 			}

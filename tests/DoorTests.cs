@@ -37,6 +37,8 @@ public class DoorTests : Play {
 		Do ("wait 1");
 		Assert.True (On (panel) && Time.timeScale == 0);
 		Assert.False (On ("gameplay") || On ("map"));
+		Do ("key Escape", "wait 0.1");
+		Assert.False (On ("pausePannel"));
 	}
 
 	[Fact]

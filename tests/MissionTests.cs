@@ -62,11 +62,13 @@ public class MissionTests : Play {
 	[Fact]
 	public void LosingTheEscortLoses () {
 		Level ("mission");
-		string said = Do (Kill, "destroy wom", "wait 2.5");
+		string said = Do (Kill, "destroy wom", "key Escape", "wait 1", "key Escape", "wait 2.5");
 		Assert.True (On ("loosep"));
 		Assert.Equal ("01", Txt ("txtenemykilledl"));
 		Assert.Equal ("00", Txt ("rewardsl"));
-		Assert.Contains ("ad: interstitial", said);
+		Assert.Equal (1, said.Split ("ad: interstitial").Length - 1);
+		Do ("key Escape", "wait 0.1", "key Escape", "wait 0.1");
+		Assert.False (On ("pausep"));
 		Assert.Equal (0, Time.timeScale);
 	}
 
