@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		void Update () {
-				dist = Vector3.Distance (player.transform.position, door1.transform.transform.position);
+				dist = Vector3.Distance (player.transform.position, door1.transform.position);
 				// The door flag makes the prompt toggle only on crossing the 2-unit radius; at
 				// exactly 2 nothing changes.
 				if (dist < 2) {
@@ -102,8 +102,8 @@ public class GameManager : MonoBehaviour {
 
 		public void openDoor(){
 				if (PlayerPrefs.GetInt ("haveKey") == 1) {
-						door1.gameObject.GetComponent<Animator> ().enabled = true;
-						door2.gameObject.GetComponent<Animator> ().enabled = true;
+						door1.GetComponent<Animator> ().enabled = true;
+						door2.GetComponent<Animator> ().enabled = true;
 						opendoor.SetActive (false);
 						Endpoint.SetActive (false);
 				} else {

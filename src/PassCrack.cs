@@ -54,7 +54,7 @@ public class PassCrack : MonoBehaviour
     void SetWalkTrue()
     {
         walk = true;
-        soldier.gameObject.GetComponent<Animation>().CrossFade("walk");
+        soldier.GetComponent<Animation>().CrossFade("walk");
     }
 
     // Update is called once per frame
@@ -69,7 +69,7 @@ public class PassCrack : MonoBehaviour
             if (dist < 1.5f)
             {
                 walk = false;
-                soldier.gameObject.GetComponent<Animation>().CrossFade("idle");
+                soldier.GetComponent<Animation>().CrossFade("idle");
                 btnLogin.SetActive(true);
             }
         }
@@ -218,7 +218,7 @@ public class PassCrack : MonoBehaviour
     }
     public void Spin()
     {
-        circle.gameObject.GetComponent<Rotate>().enabled = true;
+        circle.GetComponent<Rotate>().enabled = true;
         QuestButtons(true);
 
         // Quest buttons are shown but not clickable while the wheel turns.

@@ -43,7 +43,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return active && !destroyed; } }
 
 		// Awake runs when an object is first activated.
