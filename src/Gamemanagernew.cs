@@ -56,8 +56,6 @@ public class Gamemanagernew : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		int value = PlayerPrefs.GetInt ("next");
-
 		txthealth.text = "100%";
 		txtheadshotlose.text = "0";
 		txtheadshotwin.text = "0";

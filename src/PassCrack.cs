@@ -110,9 +110,7 @@ public class PassCrack : MonoBehaviour
         // Enter is hidden only when backspace is pressed on an already empty field.
         if(txtWrite.text != string.Empty)
         {
-            string temp = txtWrite.text;
-            temp = temp.Remove(temp.Length - 1);
-            txtWrite.text = temp;
+            txtWrite.text = txtWrite.text.Remove(txtWrite.text.Length - 1);
         }
         else
         {
